@@ -6,8 +6,6 @@ using UnityEngine;
 public class PowerUp1UpController : PowerUpController
 {
     public PowerUp1UpController oneUp;
-    private AudioSource audioSrc;
-    public AudioClip powerPickupSound;
 
     private void Update()
     {
@@ -21,18 +19,10 @@ public class PowerUp1UpController : PowerUpController
     {
         if (target.tag == "Player")
         {
-            PlayPowerPickupSound();
+            // Sounds on the player, since this object is destroyed right away.
+            playerInstance.PlayPowerPickupSound();
             playerInstance.collectedPowerUp_1Up = true;
-            // The AudioSource is on this object, so destroying it right away stops the sound; the
-            // player's pickup sound is not triggered for 1Up.
             Destroy(gameObject);
         }
-    }
-
-    private void PlayPowerPickupSound()
-    {
-        audioSrc = gameObject.AddComponent<AudioSource>();
-        audioSrc.clip = powerPickupSound;
-        audioSrc.Play();
     }
 }

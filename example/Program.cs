@@ -70,10 +70,10 @@ for (int frame = 0; frame < 6000 && collected < 2; frame++)
         player.transform.position = new Vector3(0, pickup.transform.position.y, pickup.transform.position.z);
         player.rb.velocity = Vector3.zero;
     }
-    foreach (GameObject gone in pickups.Where(go => go == null && !go.name.EndsWith(" gone")).ToList())
+    foreach (GameObject gone in pickups.Where(go => go == null).ToList())
     {
-        collected += gone.transform.position.x < game.mainCamera.transform.position.x ? 1 : 0;
-        Console.WriteLine($"{gone.name} gone at x {gone.transform.position.x}: 1Up {player.collectedPowerUp_1Up}, 2x {player.collectedPowerUp_2x} (factor {game.score.multiplyFactor}), boost {player.collectedPowerUp_Speed} (mainSpeed {game.gsc.mainSpeed}), magnet {player.collectedPowerUp_Magnet}");
-        gone.name += " gone";
+        pickups.Remove(gone);
+        collected++;
+        Console.WriteLine($"{gone.name} collected: 1Up {player.collectedPowerUp_1Up}, 2x {player.collectedPowerUp_2x} (factor {game.score.multiplyFactor}), boost {player.collectedPowerUp_Speed} (mainSpeed {game.gsc.mainSpeed}), magnet {player.collectedPowerUp_Magnet}");
     }
 }

@@ -10,7 +10,7 @@ namespace StartApp
 
         public enum BannerPosition { TOP }
 
-        public static bool initialised;
+        static bool initialised;
         public static HashSet<BannerPosition> banners = new HashSet<BannerPosition>();
 
         public static void init() => initialised = true;

@@ -112,6 +112,8 @@ namespace UnityEngine
 
         public static Vector3 operator *(Vector3 v, float d) => new Vector3(v.x * d, v.y * d, v.z * d);
 
+        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+
         public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
@@ -132,11 +134,11 @@ namespace UnityEngine
         {
             if (mode == ForceMode.Impulse)
             {
-                velocity = new Vector3(velocity.x + force.x, velocity.y + force.y, velocity.z + force.z);
+                velocity += force;
             }
             else
             {
-                this.force = new Vector3(this.force.x + force.x, this.force.y + force.y, this.force.z + force.z);
+                this.force += force;
             }
         }
     }

@@ -88,17 +88,16 @@ public class OptionsButtonController : MonoBehaviour
 
     public void ToggleSound()
     {
-        // Stored value 1 goes with AudioListener.pause = true, so the icon set here is replaced
-        // next frame by the one Update derives from the pause flag.
-        if(PlayerPrefs.GetInt("SoundEnabled") == 0)
+        // Flips the pause flag, which a fresh install leaves off, and stores 1 for sound on.
+        if(AudioListener.pause)
         {
             PlayerPrefs.SetInt("SoundEnabled", 1);
-            AudioListener.pause = true;
+            AudioListener.pause = false;
             soundImage.sprite = enableSprite;
         } else
         {
             PlayerPrefs.SetInt("SoundEnabled", 0);
-            AudioListener.pause = false; ;
+            AudioListener.pause = true;
             soundImage.sprite = disableSprite;
         }
 

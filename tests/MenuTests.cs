@@ -29,13 +29,13 @@ public class MenuTests : SceneTest
     {
         Engine.Frame(0.02f);
         menu.options.ToggleSound();
-        Assert.Equal(1, PlayerPrefs.GetInt("SoundEnabled"));
+        Assert.Equal(0, PlayerPrefs.GetInt("SoundEnabled"));
         Assert.True(AudioListener.pause);
         Engine.Frame(0.02f);
         Assert.Same(menu.options.disableSprite, menu.options.soundImage.sprite);
 
         menu.options.ToggleSound();
-        Assert.Equal(0, PlayerPrefs.GetInt("SoundEnabled"));
+        Assert.Equal(1, PlayerPrefs.GetInt("SoundEnabled"));
         Assert.False(AudioListener.pause);
         Engine.Frame(0.02f);
         Assert.Same(menu.options.enableSprite, menu.options.soundImage.sprite);

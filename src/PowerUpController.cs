@@ -56,9 +56,9 @@ public class PowerUpController : MonoBehaviour
             {
                 powerUpSpeed = gsc.mainSpeed;
 
-                // Moves along +x by mainSpeed per frame, not per second, so pickup speed depends
-                // on frame rate.
-                transform.position = new Vector3(transform.position.x + powerUpSpeed, transform.position.y, transform.position.z);
+                // mainSpeed is the distance per frame at 60 frames a second; scaled by the frame's
+                // time so that pickups keep one speed whatever the frame rate.
+                transform.position = new Vector3(transform.position.x + powerUpSpeed * 60 * Time.deltaTime, transform.position.y, transform.position.z);
             }
         }
     }

@@ -208,7 +208,9 @@ public class GameTests : SceneTest
         Engine.Frame(0.02f, KeyCode.Mouse0);
         float x = pickup.transform.position.x;
         Engine.Frame(0.02f);
-        Assert.Equal(x + 0.5f, pickup.transform.position.x);
+        Assert.Equal(x + 0.6f, pickup.transform.position.x, 4);
+        Engine.Frame(0.04f);
+        Assert.Equal(x + 1.8f, pickup.transform.position.x, 4);
         Host.Run(0.7f);
         Assert.True(pickup == null);
     }

@@ -44,6 +44,8 @@ public class PlayerControllerScript : MonoBehaviour
     {
         rb = GetComponent<Rigidbody>();
         _animator = GetComponent<Animator>();
+        // One source for all the player's sounds; PlayOneShot lets them overlap.
+        audioSrc = gameObject.AddComponent<AudioSource>();
 
         gsc = FindObjectOfType<GameSceneContorllerScript>();
 
@@ -261,16 +263,11 @@ public class PlayerControllerScript : MonoBehaviour
 
     private void PlayDashSound()
     {
-        // Adds a new AudioSource on each call, so these components accumulate on the player.
-        audioSrc = gameObject.AddComponent<AudioSource>();
-        audioSrc.clip = dashSound;
-        audioSrc.Play();
+        audioSrc.PlayOneShot(dashSound);
     }
 
     public void PlayPowerPickupSound()
     {
-        audioSrc = gameObject.AddComponent<AudioSource>();
-        audioSrc.clip = powerPickupSound;
-        audioSrc.Play();
+        audioSrc.PlayOneShot(powerPickupSound);
     }
 }

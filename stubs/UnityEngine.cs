@@ -177,7 +177,12 @@ namespace UnityEngine
         public AudioClip clip;
         public bool isPlaying;
 
+        public List<AudioClip> oneShots = new List<AudioClip>();
+
         public void Play() => isPlaying = true;
+
+        // Nothing sounds here: the source keeps each clip it was handed, in order.
+        public void PlayOneShot(AudioClip clip) => oneShots.Add(clip);
     }
 
     public static class AudioListener

@@ -29,7 +29,7 @@ public class GameTests : SceneTest
         return pickup;
     }
 
-    int PickupSounds() => player.gameObject.GetComponents<AudioSource>().Count(a => a.clip == player.powerPickupSound && a.isPlaying);
+    int PickupSounds() => Assert.Single(player.gameObject.GetComponents<AudioSource>()).oneShots.Count(clip => clip == player.powerPickupSound);
 
     int Feathers() => Engine.scene.Count(go => go.name == "Feather(Clone)");
 
@@ -125,7 +125,7 @@ public class GameTests : SceneTest
         Assert.True(player.isDashing);
         Assert.Equal(1, game.gsc.mainSpeed);
         Assert.Equal("DashAnimation", player._animator.state);
-        Assert.Same(player.dashSound, player.GetComponent<AudioSource>().clip);
+        Assert.Same(player.dashSound, player.GetComponent<AudioSource>().oneShots.Single());
 
         Host.Run(0.5f, KeyCode.RightControl);
         Assert.Equal(1, game.gsc.mainSpeed);
@@ -138,6 +138,8 @@ public class GameTests : SceneTest
         Assert.Equal(0.5f, game.gsc.mainSpeed);
         Assert.Equal("Idle", player._animator.state);
         Assert.True(particles == null);
+        Engine.Frame(0.02f, KeyCode.RightControl);
+        Assert.Equal(2, Assert.Single(player.gameObject.GetComponents<AudioSource>()).oneShots.Count);
     }
 
     [Fact]

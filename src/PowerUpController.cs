@@ -11,7 +11,7 @@ public class PowerUpController : MonoBehaviour
     public PlayerControllerScript playerInstance;
 
     public GameSceneContorllerScript gsc;
-    private GameStartController gameStartContoller;
+    private GameStartController gameStartController;
     private RingSpawnScript ringSpawner;
     public ScoreTextController scoreController;
 
@@ -30,7 +30,7 @@ public class PowerUpController : MonoBehaviour
     {
         playerInstance = FindObjectOfType<PlayerControllerScript>();
         gsc = FindObjectOfType<GameSceneContorllerScript>();
-        gameStartContoller = FindObjectOfType<GameStartController>();
+        gameStartController = FindObjectOfType<GameStartController>();
         ringSpawner = FindObjectOfType<RingSpawnScript>();
         scoreController = FindObjectOfType<ScoreTextController>();
 
@@ -50,7 +50,7 @@ public class PowerUpController : MonoBehaviour
 
     public void Move()
     {
-        if (!gameStartContoller.tapText.enabled)
+        if (!gameStartController.tapText.enabled)
         {
             if(playerInstance != null)
             {
